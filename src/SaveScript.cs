@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Sits on the Player. It starts the player at the saved position and, while a checkpoint has set
+/// Save, writes the player's health, water and position back to the save.
+/// </summary>
+public class SaveScript : MonoBehaviour {
+
+	public static bool Save;
+
+	void Start () 
+	{
+		transform.position = new Vector3(PlayerPrefs.GetFloat("positionX"), PlayerPrefs.GetFloat("positionY"), transform.position.z);
+	}
+	
+	void Update () 
+	{
+		if (Save)
+		{
+			PlayerPrefs.SetFloat("vida", Vida.vida);
+			PlayerPrefs.SetFloat("agua", Agua.agua);
+			PlayerPrefs.SetFloat("positionX", transform.position.x);
+			PlayerPrefs.SetFloat("positionY", transform.position.y);
+		}
+	}
+}
