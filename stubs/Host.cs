@@ -62,6 +62,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Screen.width = 1200;
 			Screen.height = 800;
+			Screen.orientation = ScreenOrientation.Unknown;
 			Application.loadedLevelName = null;
 			HasQuit = false;
 		}
@@ -99,6 +100,9 @@ namespace UnityEngine
 						if (!script.awake)
 							Wake(script);
 		}
+
+		// The scene's objects of that name.
+		public static List<GameObject> FindAll (string name) => objects.FindAll(g => g.name == name && g.inScene);
 
 		// A GameObject kept out of the scene until it is instantiated.
 		public static GameObject Prefab (string name) => new GameObject(name) { prefab = true };
