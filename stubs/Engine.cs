@@ -98,8 +98,10 @@ namespace UnityEngine
 		public static void DrawTexture (Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) =>
 			Draw("Texture", null, image, position);
 
+		// Recorded as a "Group" drawing, whose rect clips what is drawn inside it.
 		public static void BeginGroup (Rect position)
 		{
+			Draw("Group", null, null, position);
 			groups.Push(offset);
 			offset = new Vector2(offset.x + position.x, offset.y + position.y);
 		}
