@@ -17,6 +17,7 @@ public class EnemyTests : Play
 			var game = new GameObject("Game");
 			game.AddComponent<NumberOfKills>();
 			game.AddComponent<EnemyCount>();
+			game.AddComponent<EnemyNoClip>();
 			critterPrefab = CritterPrefab();
 			build?.Invoke();
 		});
@@ -37,7 +38,9 @@ public class EnemyTests : Play
 	[Fact]
 	public void SpawnerSendsACritterEachSecondWhileFewerThanWaterOverTenAreOut ()
 	{
-		Spawner(35);
+		// Left over from an earlier load: the count starts again from zero.
+		EnemyCount.EnemyNumber = 3;
+		Spawner(39);
 		Host.Run(0.9f);
 		Assert.Equal(0, Count("Critter(Clone)"));
 		Host.Run(0.2f);
@@ -117,6 +120,16 @@ public class EnemyTests : Play
 			Assert.Equal(hit.kills, NumberOfKills.Kills - before);
 			Assert.Equal(hit.dies, critter == null || critter.transform.position.y < -10);
 		}
+
+		// Critters (layer 14) and particles (layer 17) pass through each other.
+		GameObject spared = Spawn(critterPrefab, 0);
+		spared.layer = 14;
+		Host.Frame();
+		GameObject dust = Make("Dust", "FallingRock", 20, 20);
+		dust.layer = 17;
+		Host.Collide(spared, dust, Vector3.left);
+		Host.Frame();
+		Assert.True(spared.transform.position.y > -10);
 	}
 
 	[Fact]
@@ -156,7 +169,7 @@ public class EnemyTests : Play
 		Assert.Equal(200 * 0.02f, atGap.GetComponent<Rigidbody>().velocity.y, 0.001f);
 
 		EnemyCount.EnemyNumber = 1;
-		GameObject far = Spawn(critterPrefab, 60);
+		GameObject far = Spawn(critterPrefab, 55.5f);
 		Host.Frame();
 		Assert.True(far == null);
 		Assert.Equal(0, EnemyCount.EnemyNumber);
@@ -367,17 +380,20 @@ public class EnemyTests : Play
 			GameObject worm = NextWorm();
 			float side = Math.Sign(worm.transform.position.x);
 			sides.Add(side);
-			Assert.Equal(-side, Math.Sign(worm.GetComponent<Rigidbody>().velocity.x));
-			Assert.True(worm.GetComponent<Rigidbody>().velocity.y > 0);
+			Vector3 launch = worm.GetComponent<Rigidbody>().velocity;
+			Assert.Equal(18, Math.Abs(worm.transform.position.x), 0.001f);
+			Assert.Equal(-side, Math.Sign(launch.x));
+			Assert.Equal(70, Math.Atan2(launch.y, Math.Abs(launch.x)) * 180 / Math.PI, 0.01);
 			Assert.Equal(side > 0 ? 180 : 0, Math.Abs(worm.transform.rotation.y) * 180, 0.01);
 		}
 
 		GameObject wormNow = Host.FindAll("Worm(Clone)")[0];
 		GameObject head = wormNow.transform.Find("Head").gameObject;
 		Host.Trigger(wormNow.transform.Find("Tail").gameObject, ground, "Exit");
+		Host.Run(2.8f);
 		Host.Trigger(head, ground);
 		Assert.False(Rumble);
-		Host.Run(3);
+		Host.Run(0.3f);
 		Host.Trigger(head, ground);
 		Assert.True(Rumble);
 		Assert.Equal(2, Count("WormSmoke(Clone)"));
@@ -479,7 +495,9 @@ public class EnemyTests : Play
 		Host.Run(1);
 		Assert.Equal(380, WormWater.wormWater, 0.5f);
 
-		Host.Run(13);
+		Host.Run(12.5f);
+		Assert.Equal(-13, WormWater.wormLife);
+		Host.Run(0.6f);
 		Assert.Equal(200, WormWater.wormLife);
 		Assert.True(body.GetComponent<Collider>().isTrigger && tail.GetComponent<Collider>().isTrigger);
 		Assert.Equal(2, Count("DronBoss(Clone)"));

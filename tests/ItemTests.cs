@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -87,22 +88,47 @@ public class ItemTests : Play
 	[Fact]
 	public void SupplyDropsWaitIndoorsFallBehindInItemClipsAndComeEvery20To40Seconds ()
 	{
-		Supplies();
+		var drops = new ItemSpawnerBehaviour[20];
+		Field(() =>
+		{
+			for (int i = 0; i < drops.Length; i++)
+			{
+				drops[i] = Add<ItemSpawnerBehaviour>(Make("ItemSpawner", "Untagged", 0, 20));
+				drops[i].TargetToFollow = player.transform;
+				drops[i].ItemCapsule_GO = Make("Capsule" + i, prefab: true);
+				drops[i].ItemMessage = "Supplies on the way";
+			}
+		});
 		PlayerOnInterior.PlayerInside = true;
 		for (int i = 0; i < 700; i++)
 		{
 			Host.Frame(0.1f);
 			Assert.False(Shows("Supplies on the way"));
 		}
-		Assert.Equal(0, Count("Capsule(Clone)"));
+		Assert.Equal(0, Count("Capsule0(Clone)"));
 
 		PlayerOnInterior.PlayerInside = false;
-		Host.Trigger(spawner, Make("Clip", "ItemClip"));
-		NextDrop();
-		float first = Time.time;
-		Assert.InRange(Host.FindAll("Capsule(Clone)")[0].transform.position.x - player.transform.position.x, -15, -7);
-		NextDrop();
-		Assert.InRange(Time.time - first, 20, 40.05f);
+		Host.Trigger(drops[0].gameObject, Make("Clip", "ItemClip"));
+		float outdoors = Time.time;
+		var first = new float[drops.Length];
+		var gaps = new float[drops.Length];
+		for (int i = 0; i < 1050; i++)
+		{
+			Host.Frame(0.1f);
+			for (int k = 0; k < drops.Length; k++)
+			{
+				int capsules = Count("Capsule" + k + "(Clone)");
+				if (capsules == 1 && first[k] == 0)
+					first[k] = Time.time - outdoors;
+				if (capsules == 2 && gaps[k] == 0)
+					gaps[k] = Time.time - outdoors - first[k];
+			}
+		}
+		Assert.InRange(Host.FindAll("Capsule0(Clone)")[0].transform.position.x - player.transform.position.x, -15, -7);
+		Assert.All(first, t => Assert.InRange(t, 40, 60.1f));
+		Assert.True(first.Min() < 45 && first.Max() > 55);
+		Assert.All(gaps, t => Assert.InRange(t, 19.9f, 40.1f));
+		Assert.True(gaps.Min() < 25 && gaps.Max() > 35);
 	}
 
 	[Fact]

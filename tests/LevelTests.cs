@@ -178,7 +178,7 @@ public class LevelTests : Play
 		player.transform.parent = null;
 		player.transform.position = new Vector3(727.5f, -50, 0);
 		Host.Run(3);
-		Assert.Equal(-9.21f + 25.5f * 0.09137255f, camera.transform.position.y, 0.01f);
+		Assert.Equal(-9.21f + 25.5f * 0.09137255f, camera.transform.position.y, 0.0002f);
 		player.transform.position = new Vector3(800, -50, 0);
 		Host.Run(0.04f);
 		Assert.Equal(-4.55f, camera.transform.position.y);
@@ -202,15 +202,16 @@ public class LevelTests : Play
 	void Talk<T> (int messages, string first) where T : MonoBehaviour, new()
 	{
 		Enter<T>();
+		Host.Run(0.9f);
 		Press("Fire1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(ShowsStart(first));
 		Assert.False(Shows("Press FIRE to continue"));
-		Host.Run(1);
-		Assert.True(ShowsStart(first));
+		Host.Run(0.1f);
 		Assert.True(Shows("Press FIRE to continue"));
 		for (int i = 1; i < messages; i++)
 			Press("Fire1");
+		Host.Frame();
 		Assert.True(Host.Drawings.Count == 4 && !ShowsStart(first));
 		Press("Fire1");
 		Host.Frame();

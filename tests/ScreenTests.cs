@@ -116,8 +116,10 @@ public class ScreenTests : Play
 			game.AddComponent<LevelComplete>();
 			Add<WormWater>(game).DronBoss = Make("DronBoss", prefab: true);
 		});
+		LevelComplete.LevelCompleted = true;
 		Host.Load("Level01");
 		Host.Frame();
+		Assert.False(LevelComplete.LevelCompleted);
 		WormWater.wormWater = 10;
 		WormWater.wormLife = 0;
 		Host.Trigger(GameObject.Find("Player"), worm, "Stay");
