@@ -9,10 +9,9 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		public Bounds bounds => new Bounds(transform.position + center, size);
+		public Bounds bounds => new Bounds(transform.position, size);
 	}
 
 	public class Rigidbody : Component
@@ -155,15 +154,14 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public GUIStyle box = new GUIStyle { name = "box" };
-		public GUIStyle button = new GUIStyle { name = "button" };
-		public GUIStyle label = new GUIStyle { name = "label" };
+		public GUIStyle box = new GUIStyle();
+		public GUIStyle button = new GUIStyle();
+		public GUIStyle label = new GUIStyle();
 		public GUIStyle[] customStyles = new GUIStyle[0];
 
+		// A style missing from the skin gives a blank one, as the engine's error style.
 		public GUIStyle GetStyle (string styleName) =>
-			Array.Find(customStyles, s => s.name == styleName)
-			?? Array.Find(new[] { box, button, label }, s => s.name == styleName)
-			?? new GUIStyle { name = styleName };
+			Array.Find(customStyles, s => s.name == styleName) ?? new GUIStyle { name = styleName };
 	}
 
 	public class Collision
@@ -174,21 +172,20 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 	}
 
 	public struct RaycastHit
 	{
 		public float distance;
 		public Vector3 point, normal;
-		public Collider collider;
 	}
 
 	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Unknown = 0, LandscapeLeft = 3 }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 }

@@ -196,7 +196,7 @@ namespace UnityEngine
 				float distance = enter * d.magnitude;
 				if (crosses && normal.magnitude > 0 && (!found || distance < hitInfo.distance))
 				{
-					hitInfo = new RaycastHit { distance = distance, normal = normal, point = start + d * enter, collider = c };
+					hitInfo = new RaycastHit { distance = distance, normal = normal, point = start + d * enter };
 					found = true;
 				}
 			}

@@ -14,8 +14,6 @@ namespace UnityEngine
 		public string kind, text;
 		public Texture image;
 		public Rect rect;
-
-		public override string ToString () => $"{kind} {text ?? image?.name} {rect}";
 	}
 
 	public static class Host
@@ -136,9 +134,12 @@ namespace UnityEngine
 					Call(script, "OnGUI", null);
 			click = null;
 
-			foreach (Object o in new List<Object>(doomed))
-				Kill(o);
-			doomed.Clear();
+			while (doomed.Count > 0)
+			{
+				var batch = new List<Object>(doomed);
+				doomed.Clear();
+				batch.ForEach(Kill);
+			}
 			if (pendingLevel != null)
 			{
 				string level = pendingLevel;
@@ -188,9 +189,8 @@ namespace UnityEngine
 		{
 			if (Ignored(a, b))
 				return;
-			Vector3 point = (a.transform.position + b.transform.position) / 2;
-			a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
-			b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
+			a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, contacts = new[] { new ContactPoint { normal = normal } } });
+			b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, contacts = new[] { new ContactPoint { normal = -normal } } });
 		}
 
 		static bool Ignored (GameObject a, GameObject b) =>

@@ -11,8 +11,6 @@ namespace UnityEngine
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 
 		public static float Distance (Vector2 a, Vector2 b) => (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
-
-		public override string ToString () => $"({x:F2}, {y:F2})";
 	}
 
 	public struct Vector3
@@ -125,8 +123,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 		}
-
-		public override string ToString () => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
 
 	public struct Rect
@@ -138,8 +134,6 @@ namespace UnityEngine
 		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
 
 		public bool Contains (Vector2 point) => point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
-
-		public override string ToString () => $"(x:{x:F2}, y:{y:F2}, width:{width:F2}, height:{height:F2})";
 	}
 
 	public class RectOffset

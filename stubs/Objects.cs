@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static implicit operator bool (Object obj) => obj != null;
 		public override bool Equals (object other) => ReferenceEquals(this, other);
 		public override int GetHashCode () => base.GetHashCode();
-		public override string ToString () => name;
 	}
 
 	public sealed class GameObject : Object
@@ -180,20 +179,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool on = true;
-
-		public bool enabled
-		{
-			get => on;
-			set
-			{
-				if (on == value)
-					return;
-				on = value;
-				if (this is MonoBehaviour script && script.awake && go.activeInHierarchy)
-					Host.Call(script, value ? "OnEnable" : "OnDisable", null);
-			}
-		}
+		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour
