@@ -101,6 +101,7 @@ public class LevelTests : Play
 			player.AddComponent<SaveScript>();
 			player.AddComponent<Vida>();
 			player.AddComponent<Agua>();
+			Add<GameOver>(new GameObject("GameOver"));
 			checkpoint = Make("Checkpoint");
 			checkpoint.AddComponent<Checkpoint>().checkpointNumber = 2;
 			Add<CheckpointMessage>(new GameObject("Message"));
@@ -122,6 +123,21 @@ public class LevelTests : Play
 		Assert.Equal(7, PlayerPrefs.GetFloat("positionX"));
 		Assert.Equal(2, PlayerPrefs.GetFloat("positionY"));
 
+		// A fatal hit while still inside: Retry starts where and as the player entered.
+		Vida.vida = 0;
+		Agua.agua = 20;
+		player.transform.position = new Vector3(8, 3, 0);
+		Host.Run(1.1f);
+		Click("Retry");
+		Host.Frame();
+		Assert.Equal(new Vector3(7, 2, 0), player.transform.position);
+		Assert.Equal(50, Vida.vida);
+		Assert.Equal(60, Agua.agua);
+		Host.Run(1.1f);
+		Assert.False(Shows("Game Over"));
+
+		Host.Trigger(player, checkpoint);
+		Host.Frame();
 		Host.Trigger(player, checkpoint, "Exit");
 		Host.Frame();
 		Assert.Null(GameObject.Find("Checkpoint"));
@@ -129,14 +145,6 @@ public class LevelTests : Play
 		Assert.True(Shows("Checkpoint"));
 		Host.Run(0.2f);
 		Assert.False(Shows("Checkpoint"));
-		Vida.vida = 10;
-		Host.Frame();
-		Assert.Equal(50, PlayerPrefs.GetFloat("vida"));
-
-		Host.Load("Level01");
-		Host.Frame();
-		Assert.Equal(new Vector3(7, 2, 0), player.transform.position);
-		Assert.Equal(50, Vida.vida);
 	}
 
 	[Fact]
