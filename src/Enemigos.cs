@@ -409,11 +409,9 @@ public class Enemigos : MonoBehaviour
 	{
 		if (col.gameObject.tag == "ground")
 		{
-			// Climbing is cleared only when a side contact ends.
-			if (col.contacts[0].normal.x < -0.5f || col.contacts[0].normal.x > 0.5f)
-			{
-				climb = false;
-			}
+			// Exit collisions carry no contact points; OnCollisionStay sets climbing again while a
+			// side contact lasts.
+			climb = false;
 		}
 
 		if (col.gameObject.tag == "Player")
@@ -423,7 +421,8 @@ public class Enemigos : MonoBehaviour
 		
 		if (col.gameObject.tag == "Enemy")
 		{
-			if (col.contacts[0].normal.y > 0.7f)
+			// Exit collisions carry no contact points: it was the enemy beneath that let go.
+			if (col.gameObject.transform.position.y < transform.position.y)
 			{   
 				StandOnEnemy = false;
 			}

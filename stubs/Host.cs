@@ -184,13 +184,13 @@ namespace UnityEngine
 		}
 
 		// OnCollisionEnter, Stay or Exit on both objects; the normal is the one a's contact
-		// points get, b's point the other way.
+		// points get, b's point the other way. As in the engine, Exit carries no contact points.
 		public static void Collide (GameObject a, GameObject b, Vector3 normal, string phase = "Enter")
 		{
 			if (Ignored(a, b))
 				return;
-			a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, contacts = new[] { new ContactPoint { normal = normal } } });
-			b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, contacts = new[] { new ContactPoint { normal = -normal } } });
+			a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, contacts = phase == "Exit" ? new ContactPoint[0] : new[] { new ContactPoint { normal = normal } } });
+			b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, contacts = phase == "Exit" ? new ContactPoint[0] : new[] { new ContactPoint { normal = -normal } } });
 		}
 
 		static bool Ignored (GameObject a, GameObject b) =>

@@ -145,9 +145,14 @@ public class EnemyTests : Play
 		Host.Run(1);
 		Assert.Equal(10, critter.transform.position.y, 0.01f);
 
-		Host.Collide(critter, Make("Below", "Enemy", 0, 9), Vector3.up);
+		GameObject below = Make("Below", "Enemy", 0, 9);
+		Host.Collide(critter, below, Vector3.up);
 		Host.Run(1);
 		Assert.Equal(2.5f, critter.transform.position.x, 0.01f);
+		Assert.False(critter.GetComponentInChildren<Animator>().GetBool("Jump"));
+		Host.Collide(critter, below, Vector3.up, "Exit");
+		Host.Frame();
+		Assert.True(critter.GetComponentInChildren<Animator>().GetBool("Jump"));
 	}
 
 	[Fact]
