@@ -36,7 +36,8 @@ public class wormDetectDamage : MonoBehaviour
 
 				// timeStunned counts down across stunned frames. While digging, life is set to 5,
 				// which leaves this branch on the next frame. Otherwise the worm falls solid until
-				// the timer runs out, then life returns to 200.
+				// the timer runs out, then life returns to 200. With life back, the stun and its
+				// timer start afresh.
 				if (WormWater.wormLife <= 0) {
 						stunted = true;
 						timeStunned -= Time.deltaTime;
@@ -47,9 +48,13 @@ public class wormDetectDamage : MonoBehaviour
 								rigidbody.useGravity = true;
 								rigidbody.collider.isTrigger = false;
 						} else {
+								rigidbody.useGravity = false;
 								rigidbody.collider.isTrigger = true;
 								WormWater.wormLife = 200;
 						}
+				} else {
+						stunted = false;
+						timeStunned = 15;
 				}
 		}
 	
@@ -68,7 +73,7 @@ public class wormDetectDamage : MonoBehaviour
 				}
 
 				// Shot damage is 5, 8 or 20 depending on the tag. Shots are ignored outside the
-				// boss area or once stunted is set.
+				// boss area or while stunted.
 				if (PlayerMovement.OnBossArea && !stunted) {
 						if (other.gameObject.tag == "Bullet") {
 								WormWater.wormLife -= 5;

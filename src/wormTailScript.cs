@@ -34,6 +34,7 @@ public class wormTailScript : MonoBehaviour {
 				rigidbody.collider.isTrigger = false;
 			}
 		}else{
+			stunted = false;
 			rigidbody.useGravity = false;
 			rigidbody.collider.isTrigger = true;
 		}

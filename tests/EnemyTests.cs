@@ -505,7 +505,16 @@ public class EnemyTests : Play
 		Host.Run(0.6f);
 		Assert.Equal(200, WormWater.wormLife);
 		Assert.True(body.GetComponent<Collider>().isTrigger && tail.GetComponent<Collider>().isTrigger);
+		Assert.False(body.GetComponent<Rigidbody>().useGravity);
 		Assert.Equal(2, Count("DronBoss(Clone)"));
+
+		// Recovered, it takes shots again and is stunned for another 15 s.
+		Shoot(tail, "Bullet");
+		Shoot(body, "Misil", 10);
+		Assert.Equal(-5, WormWater.wormLife);
+		Host.Run(1);
+		Assert.Equal(-5, WormWater.wormLife);
+		Assert.True(body.GetComponent<Rigidbody>().useGravity && !body.GetComponent<Collider>().isTrigger);
 	}
 
 	[Fact]
