@@ -69,7 +69,7 @@ public class wormSpawnerV2 : MonoBehaviour {
 		}
 
 		// Outside the worm areas the sound fades at half volume per second and the shake stops.
-		if(timeToSpawn > 0f && timeToSpawn < 3f && !PlayerMovement.OnWormArea && !PlayerMovement.OnBossArea){
+		if(timeToSpawn > 0f && !PlayerMovement.OnWormArea && !PlayerMovement.OnBossArea){
 			if(EarthquakeSnd.volume > 0f){
 				EarthquakeSnd.volume -= Time.deltaTime*.5f;
 			}

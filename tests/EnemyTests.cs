@@ -373,6 +373,11 @@ public class EnemyTests : Play
 		Assert.Equal(0, Count("Worm(Clone)"));
 		NextWorm();
 		Assert.Equal(1, Count("Worm(Clone)"));
+
+		// Leaving the area with a worm out ends the spawner's rumble and fades its sound out.
+		Host.Trigger(player, area, "Exit");
+		Host.Run(2.1f);
+		Assert.False(Rumble || Sound("Earthquake").isPlaying);
 	}
 
 	[Fact]
