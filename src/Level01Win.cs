@@ -102,13 +102,16 @@ public class Level01Win : MonoBehaviour {
 				        "All progress data will be deleted. Are you sure?"); 
 				if(GUI.Button(new Rect(350*TXscreenRatio, 400*screenRatio, 250*TXscreenRatio, 150*screenRatio), "Yes"))
 				{
-					// Overwrites the saved stats with fresh values before reloading the level.
+					// Overwrites the saved values with a new game's before reloading the level, so
+					// it starts again in the elevator with no checkpoint.
 					PlayerPrefs.SetFloat("vida", 100);
 					PlayerPrefs.SetFloat("agua", 100);
 					PlayerPrefs.SetString("actualWeapon", "Gun");
 					PlayerPrefs.SetInt("ammo", 0);
-					PlayerPrefs.SetFloat("positionX", 0);
-					PlayerPrefs.SetFloat("positionY", 1);
+					PlayerPrefs.SetFloat("positionX", -12.17f);
+					PlayerPrefs.SetFloat("positionY", -76.55f);
+					PlayerPrefs.SetInt("Checkpoint", 0);
+					PlayerPrefs.SetInt("GameIntro", 0);
 					LevelComplete.LevelCompleted = false;
 					Application.LoadLevel("Level01");
 				}
