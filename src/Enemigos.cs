@@ -32,6 +32,7 @@ public class Enemigos : MonoBehaviour
 	private Vector3 movement;
 	private Transform myTransform;
 	private bool dead;
+	private bool bled;									// Whether the death sound and blood have come
 
 	public GameObject CritterBlood;						// Blood explosion prefab
 	private AudioSource CritterDie;						// Sound the enemy makes when it dies
@@ -89,7 +90,7 @@ public class Enemigos : MonoBehaviour
 				{
 					// rotation.y is a quaternion component, not an angle. Once it is near zero the
 					// rotation snaps to identity instead of slerping further.
-					if (transform.rotation.y > 0.00001f) {
+					if (transform.rotation.y > 0.00001f || transform.rotation.y < -0.00001f) {
 						var rotation = Quaternion.AngleAxis(0, Vector3.up);
 						transform.rotation = Quaternion.Slerp(transform.rotation,
 						                                      rotation, rotationSpeed * Time.deltaTime);
@@ -218,9 +219,14 @@ public class Enemigos : MonoBehaviour
 		// Enemy dies, blood explosion and die sound
 		if (dead == true)
 		{
-			// Runs every frame while dead is true; the body is moved down 3000 units per second.
-			CritterDie.Play();
-			Instantiate(CritterBlood, new Vector3(transform.position.x, transform.position.y + 0.8f, 0), transform.rotation);
+			// The sound and the blood come once; the body is moved down 3000 units per second
+			// until it vanishes.
+			if (bled == false)
+			{
+				bled = true;
+				CritterDie.Play();
+				Instantiate(CritterBlood, new Vector3(transform.position.x, transform.position.y + 0.8f, 0), transform.rotation);
+			}
 			transform.Translate(Vector3.down * 3000 * Time.deltaTime);
 		}
 
@@ -266,9 +272,10 @@ public class Enemigos : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
 		// Explosion and MGBullet kills add to the kill count; Worm and FallingRock triggers don't.
+		// An enemy already dead is not counted again.
 		if (other.gameObject.tag == "Explosion")
 		{
-			NumberOfKills.Kills ++;
+			if (dead == false) NumberOfKills.Kills ++;
 			dead = true;
 		}
 		
@@ -284,7 +291,7 @@ public class Enemigos : MonoBehaviour
 		
 		if (other.gameObject.tag == "MGBullet")
 		{
-			NumberOfKills.Kills++;
+			if (dead == false) NumberOfKills.Kills++;
 			dead = true;
 		}
 	}
@@ -316,13 +323,13 @@ public class Enemigos : MonoBehaviour
 
 		if (col.gameObject.tag == "Bullet")
 		{
-			NumberOfKills.Kills++;
+			if (dead == false) NumberOfKills.Kills++;
 			dead = true;
 		}
 		
 		if (col.gameObject.tag == "FallingRock")
 		{
-			NumberOfKills.Kills ++;
+			if (dead == false) NumberOfKills.Kills ++;
 			dead = true;
 		}
 

@@ -30,7 +30,6 @@ public class HeadFXControl : MonoBehaviour {
 								EarthquakeSnd.Play ();
 						}
 			
-						EarthquakeSnd.Play ();
 						// Smoke spawns at the head's x, at y 0 and z -1.
 						Instantiate (WormSmoke, new Vector3 (transform.position.x, 0, -1), WormSmoke.transform.rotation);
 				}
