@@ -42,10 +42,9 @@ public class L1_Intro : MonoBehaviour
 
 	void Start () 
 	{
-		// GameIntro holds the Checkpoint pref and checkNumb the GameIntro pref. The intro plays
-		// only when both are 0.
-		GameIntro = PlayerPrefs.GetInt("Checkpoint");
-		checkNumb = PlayerPrefs.GetInt("GameIntro");
+		// The intro plays only when both the Checkpoint and the GameIntro prefs are 0.
+		checkNumb = PlayerPrefs.GetInt("Checkpoint");
+		GameIntro = PlayerPrefs.GetInt("GameIntro");
 		messageTime = 0;
 
 		if(checkNumb==0 && GameIntro==0)
