@@ -107,12 +107,9 @@ public class BossInstructions : MonoBehaviour {
 				// The skin needs a style named FacedBox. The 180 left padding clears the 128-wide
 				// face drawn 25 in from the box edge, which ends at 153.
 				FacedBoxStyle = GUI.skin.GetStyle ("FacedBox");
-				float fontSize = 25 * rv;
-				int FS = (int)fontSize;
-				float pL = 180 * rv;
-				float pR = 20 * rv;
-				int PL = (int)pL;
-				int PR = (int)pR;
+				int FS = (int)(25 * rv);
+				int PL = (int)(180 * rv);
+				int PR = (int)(20 * rv);
 				FacedBoxStyle.fontSize = FS;
 				BossSkin.box.fontSize = FS;
 				FacedBoxStyle.padding.left = PL;

@@ -149,21 +149,17 @@ public class BridgeRockInstructions : MonoBehaviour
 		FacedBoxStyle = GUI.skin.GetStyle("FacedBox");
 
 		// Font and padding follow height only and truncate: 25 x 1.35 = 33.75 gives size 33.
-		float fontModifier = (float)(25.0 * heightMod);
-		int fontModifierInt = (int)fontModifier;
+		int fontModifier = (int)(25 * heightMod);
 
-		float paddingLeft = (float)(180.0 * heightMod);
-		float paddingRight = (float)(20.0 * heightMod);
+		int paddingLeft = (int)(180 * heightMod);
+		int paddingRight = (int)(20 * heightMod);
 
-		int paddingLeftInt = (int)paddingLeft;
-		int paddingRightInt = (int)paddingRight;
-
-		FacedBoxStyle.fontSize = fontModifierInt;
-		BidgeRockSkin.box.fontSize = fontModifierInt;
+		FacedBoxStyle.fontSize = fontModifier;
+		BidgeRockSkin.box.fontSize = fontModifier;
 
 		// Left padding keeps text clear of the portrait drawn inside the box.
-		FacedBoxStyle.padding.left = paddingLeftInt;
-		FacedBoxStyle.padding.right = paddingRightInt;
+		FacedBoxStyle.padding.left = paddingLeft;
+		FacedBoxStyle.padding.right = paddingRight;
 
 
 		if (Pause)		// PAUSE MENU GUI

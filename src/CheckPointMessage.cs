@@ -46,8 +46,7 @@ public class CheckpointMessage : MonoBehaviour {
 		
 		GUI.skin = CheckpointSkin;
 		
-		float proportionalHeightFont = 26 * proportionalHeight;
-		int newFontHeight = (int)proportionalHeightFont;
+		int newFontHeight = (int)(26 * proportionalHeight);
 		// This writes to the shared skin asset every frame.
 		CheckpointSkin.box.fontSize = newFontHeight;
 		CheckpointSkin.box.padding.left = 4;

@@ -100,12 +100,9 @@ public class FirtsWormInstructions : MonoBehaviour
 				float rv = (float)(Screen.height / 800.00);
 				GUI.skin = WormSkin;
 				FacedBoxStyle = GUI.skin.GetStyle ("FacedBox");
-				float fontSize = 25 * rv;
-				float pL = 180 * rv;
-				float pR = 20 * rv;
-				int FS = (int)fontSize;
-				int PL = (int)pL;
-				int PR = (int)pR;
+				int FS = (int)(25 * rv);
+				int PL = (int)(180 * rv);
+				int PR = (int)(20 * rv);
 				FacedBoxStyle.fontSize = FS;
 				WormSkin.box.fontSize = FS;
 				FacedBoxStyle.padding.left = PL;

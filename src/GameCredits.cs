@@ -210,10 +210,9 @@ public class GameCredits : MonoBehaviour {
 		float screenWidth = (float)(Screen.width/1200.0);              //Gets the screen width and converts to a float
 		float screenHeight = (float)(Screen.height/800.0);             //Gets the screen height and converts to a float
 
-		float bottomSize = 30 * screenHeight;
 		// Font size 30 at 800 pixels high; 1080 high gives 40.
-		int StoryFontSize = (int)bottomSize;
-		CreditsSkin.label.fontSize = StoryFontSize;
+		int labelFontSize = (int)(30 * screenHeight);
+		CreditsSkin.label.fontSize = labelFontSize;
 
 		GUI.DrawTexture(new Rect(0,0,1200 * screenWidth, 800 * screenHeight), Background);
 

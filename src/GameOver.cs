@@ -45,8 +45,7 @@ public class GameOver : MonoBehaviour {
         float screenWidth = (float)(Screen.width / 1200.0);              //Gets the screen width and converts to a float
         float screenHeight = (float)(Screen.height / 800.0);             //Gets the screen height and converts to a float
         // Button text is 60 at 800 pixels high; the title label is twice that.
-        float titleSize = 60 * screenHeight;
-        int fontSize = (int)titleSize;
+        int fontSize = (int)(60 * screenHeight);
         GOSkin.button.fontSize = fontSize;
         GOSkin.label.fontSize = fontSize * 2;
 

@@ -102,12 +102,9 @@ public class GiantWormPassed : MonoBehaviour
 				float rv = (float)(Screen.height / 800.00);
 				GUI.skin = WormPassedSkin;
 				FacedBoxStyle = GUI.skin.GetStyle ("FacedBox");
-				float fontSize = 25 * rv;
-				int FS = (int)fontSize;
-				float pL = 180 * rv;
-				float pR = 20 * rv;
-				int PL = (int)pL;
-				int PR = (int)pR;
+				int FS = (int)(25 * rv);
+				int PL = (int)(180 * rv);
+				int PR = (int)(20 * rv);
 				WormPassedSkin.box.fontSize = FS;
 				FacedBoxStyle.fontSize = FS;
 				FacedBoxStyle.padding.left = PL;

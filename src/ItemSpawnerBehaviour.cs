@@ -112,14 +112,9 @@ public class ItemSpawnerBehaviour : MonoBehaviour
 		FacedBoxStyle=GUI.skin.GetStyle("FacedBox");
 
 		//Font Sizes
-		float fSizeF = 25 * ResY; 
-		float fSizeDialog = 180 * ResY; 
-		float fSizeButton = 20 * ResY;	
-		
-	
-		int FontSizeDialogBox = (int)fSizeF;
-		int DialogPaddingLeft= (int)fSizeDialog;
-		int DialogPaddingRight= (int)fSizeButton;
+		int FontSizeDialogBox = (int)(25 * ResY);
+		int DialogPaddingLeft= (int)(180 * ResY);
+		int DialogPaddingRight= (int)(20 * ResY);
 
 		FacedBoxStyle.fontSize = FontSizeDialogBox;
 		FacedBoxStyle.padding.left = DialogPaddingLeft;

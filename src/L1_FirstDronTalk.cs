@@ -121,13 +121,9 @@ public class L1_FirstDronTalk : MonoBehaviour
 		FacedBoxStyle=GUI.skin.GetStyle("FacedBox");
 
 		//Font Sizes
-		float fSizeF = 25 * ResY; 
-		float fSizeDialog = 180 * ResY; 
-		float fSizeButton = 20 * ResY;	
-	
-		int FontSizeDialogBox = (int)fSizeF;
-		int DialogPaddingLeft= (int)fSizeDialog;
-		int DialogPaddingRight= (int)fSizeButton;
+		int FontSizeDialogBox = (int)(25 * ResY);
+		int DialogPaddingLeft= (int)(180 * ResY);
+		int DialogPaddingRight= (int)(20 * ResY);
 		FacedBoxStyle.fontSize = FontSizeDialogBox;
 		// The default box style also gets the scaled font, so the continue and skip prompts resize
 		// with the screen.

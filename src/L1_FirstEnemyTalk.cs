@@ -157,15 +157,10 @@ public class L1_FirstEnemyTalk : MonoBehaviour
 		GUI.skin = FirstTalkSkin;
 		FacedBoxStyle = GUI.skin.GetStyle("FacedBox");
 		
-		float txtSize = 25 * screenRatio;
-		int txtSz = (int) txtSize;
+		int txtSz = (int) (25 * screenRatio);
 		
-		float line1Pix1 = 180 * screenRatio; 
-		float line1Pix2 = 20 * screenRatio;
-		
-		
-		int line1Size1 = (int) line1Pix1; 
-		int line1Size2 = (int) line1Pix2;
+		int paddingLeft = (int) (180 * screenRatio); 
+		int paddingRight = (int) (20 * screenRatio);
 		
 		// These write into the shared GUISkin, so every user of this skin gets the same sizes.
 		FacedBoxStyle.fontSize = txtSz;
@@ -174,8 +169,8 @@ public class L1_FirstEnemyTalk : MonoBehaviour
 		// The box starts at centre-400 and the face at centre-375 with width 128, so the face ends
 		// 153 units in. A left padding of 180 keeps the text clear of it. The padding scales with
 		// height and the face with width.
-		FacedBoxStyle.padding.left = line1Size1; 
-		FacedBoxStyle.padding.right = line1Size2;
+		FacedBoxStyle.padding.left = paddingLeft; 
+		FacedBoxStyle.padding.right = paddingRight;
 		
 		
 		if(this.Pause==true)

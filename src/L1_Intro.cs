@@ -178,21 +178,16 @@ public class L1_Intro : MonoBehaviour
 		GUI.skin = IntroSkin;
 		FacedBoxStyle = GUI.skin.GetStyle("FacedBox");
 		
-		float txtSize = 25 * screenRatio;
-		int txtSz = (int) txtSize;
+		int txtSz = (int) (25 * screenRatio);
 		
-		float line1Pix1 = 180 * screenRatio; 
-		float line1Pix2 = 20 * screenRatio;
-		
-		
-		int line1Size1 = (int) line1Pix1; 
-		int line1Size2 = (int) line1Pix2;
+		int paddingLeft = (int) (180 * screenRatio); 
+		int paddingRight = (int) (20 * screenRatio);
 		
 		FacedBoxStyle.fontSize = txtSz;
 		IntroSkin.box.fontSize = txtSz;
 		
-		FacedBoxStyle.padding.left = line1Size1; 
-		FacedBoxStyle.padding.right = line1Size2;
+		FacedBoxStyle.padding.left = paddingLeft; 
+		FacedBoxStyle.padding.right = paddingRight;
 
 		// Messages are hidden while the game is paused.
 		if(showMessages && Time.timeScale>0)

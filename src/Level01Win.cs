@@ -45,8 +45,7 @@ public class Level01Win : MonoBehaviour {
 		screenRatio = (float) Screen.height / 800;
 		
 		// At 1080 pixels high, 30*1.35 = 40.5, which truncates to 40.
-		float txtSize = 30 * screenRatio;
-		int txtSz = (int) txtSize;
+		int txtSz = (int) (30 * screenRatio);
 		
 		winSkin.button.fontSize = txtSz;
 		winSkin.box.fontSize = txtSz;

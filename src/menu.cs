@@ -22,12 +22,11 @@ public class menu : MonoBehaviour {
 		
 		
 		//Multiplicamos el aspect por el tama–o de la fuente
-		float tamFont = 60.0f*aspecty;
 		// The 60-point design font scales with height, e.g. 400 tall gives 30.
-		int tamFont2 = (int)tamFont;
+		int tamFont = (int)(60.0f*aspecty);
 		
 		//Conseguimos el tama–o de fuente
-		MenuSkin.button.fontSize = tamFont2;
+		MenuSkin.button.fontSize = tamFont;
 		
 		//Botones principales
 		if (GUI.Button (new Rect(450*aspectx,300*aspecty,300*aspectx,150*aspecty), "Play")){

@@ -37,12 +37,11 @@ public class pantallacarga : MonoBehaviour {
 		
 
 		//Multiplicamos el aspect por el tama–o de la fuente
-		float tamFont = 48.0f*aspecty;
-		int tamFont2 = (int)tamFont;
+		int tamFont = (int)(48.0f*aspecty);
 
 		//Conseguimos el tama–o de fuente
-		MenuSkin.button.fontSize = tamFont2;
-		MenuSkin.box.fontSize = tamFont2;
+		MenuSkin.button.fontSize = tamFont;
+		MenuSkin.box.fontSize = tamFont;
 		
 		//Pintar fondo
 		GUI.DrawTexture (new Rect(0,0,1200*aspectx,800*aspecty),Background);
