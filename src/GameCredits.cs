@@ -207,53 +207,53 @@ public class GameCredits : MonoBehaviour {
 		GUI.skin = CreditsSkin;
 
 		// Scale factors against a 1200x800 reference, e.g. 1920 wide gives 1.6.
-		float screenWidth = (float)(Screen.width/1200.0);              //Gets the screen width and converts to a float
-		float screenHeight = (float)(Screen.height/800.0);             //Gets the screen height and converts to a float
+		float widthRatio = (float)(Screen.width/1200.0);              //Screen width against the 1200 of the layout
+		float heightRatio = (float)(Screen.height/800.0);             //Screen height against the 800 of the layout
 
 		// Font size 30 at 800 pixels high; 1080 high gives 40.
-		int labelFontSize = (int)(30 * screenHeight);
+		int labelFontSize = (int)(30 * heightRatio);
 		CreditsSkin.label.fontSize = labelFontSize;
 
-		GUI.DrawTexture(new Rect(0,0,1200 * screenWidth, 800 * screenHeight), Background);
+		GUI.DrawTexture(new Rect(0,0,1200 * widthRatio, 800 * heightRatio), Background);
 
-		GUI.Box (new Rect (350*screenWidth,725*screenHeight,500*screenWidth,75*screenHeight), " ");
+		GUI.Box (new Rect (350*widthRatio,725*heightRatio,500*widthRatio,75*heightRatio), " ");
 
 		// The group clips labels to a 480x80 area, and positions inside it are relative to the
 		// group.
-		GUI.BeginGroup(new Rect(360*screenWidth,710*screenHeight,480 * screenWidth, 80 * screenHeight));
+		GUI.BeginGroup(new Rect(360*widthRatio,710*heightRatio,480 * widthRatio, 80 * heightRatio));
 
 		if (showText1)
-			GUI.Label (new Rect(xPos1*screenWidth,0,500 * screenWidth, 100 * screenHeight),Story);
+			GUI.Label (new Rect(xPos1*widthRatio,0,500 * widthRatio, 100 * heightRatio),Story);
 
 		if (showText2)
-			GUI.Label (new Rect(xPos2*screenWidth,0,1000 * screenWidth, 100 * screenHeight),Game);
+			GUI.Label (new Rect(xPos2*widthRatio,0,1000 * widthRatio, 100 * heightRatio),Game);
 
 		if (showText3)
-			GUI.Label (new Rect(xPos3*screenWidth,0,1000 * screenWidth, 100 * screenHeight),Programming);
+			GUI.Label (new Rect(xPos3*widthRatio,0,1000 * widthRatio, 100 * heightRatio),Programming);
 
 		if (showText4)
-			GUI.Label (new Rect(xPos4*screenWidth,0,1200 * screenWidth, 100 * screenHeight),Concept);
+			GUI.Label (new Rect(xPos4*widthRatio,0,1200 * widthRatio, 100 * heightRatio),Concept);
 
 		if (showText5)
-			GUI.Label (new Rect(xPos5*screenWidth,0,1000 * screenWidth, 100 * screenHeight),Level);
+			GUI.Label (new Rect(xPos5*widthRatio,0,1000 * widthRatio, 100 * heightRatio),Level);
 
 		if (showText6)
-			GUI.Label (new Rect(xPos6*screenWidth,0,1000 * screenWidth, 100 * screenHeight),Art2D);
+			GUI.Label (new Rect(xPos6*widthRatio,0,1000 * widthRatio, 100 * heightRatio),Art2D);
 
 		if (showText7)
-			GUI.Label (new Rect(xPos7*screenWidth,0,1500 * screenWidth, 100 * screenHeight),Art3D);
+			GUI.Label (new Rect(xPos7*widthRatio,0,1500 * widthRatio, 100 * heightRatio),Art3D);
 
 		if (showText8)
-			GUI.Label (new Rect(xPos8*screenWidth,0,1000 * screenWidth, 100 * screenHeight),Sound);
+			GUI.Label (new Rect(xPos8*widthRatio,0,1000 * widthRatio, 100 * heightRatio),Sound);
 
 		if (showText9) {
-						GUI.Label (new Rect (xPos9 * screenWidth, 0, 500 * screenWidth, 100 * screenHeight), Music);
+						GUI.Label (new Rect (xPos9 * widthRatio, 0, 500 * widthRatio, 100 * heightRatio), Music);
 								// The logo scrolls with the music label, 200 units to its right.
-								GUI.DrawTexture (new Rect ((xPos9 + 200) * screenWidth, 20 * screenHeight, 256 * screenWidth, 64 * screenHeight), NELogo);
+								GUI.DrawTexture (new Rect ((xPos9 + 200) * widthRatio, 20 * heightRatio, 256 * widthRatio, 64 * heightRatio), NELogo);
 			}
 
 		if (showText10)
-			GUI.Label (new Rect(xPos10*screenWidth,0,1400 * screenWidth, 100 * screenHeight),Advisers);
+			GUI.Label (new Rect(xPos10*widthRatio,0,1400 * widthRatio, 100 * heightRatio),Advisers);
 
 		GUI.EndGroup();
 	}

@@ -42,25 +42,25 @@ public class GameOver : MonoBehaviour {
     {
         GUI.skin = GOSkin;            // Use the custom Skin
         // Change text size depending on screen size
-        float screenWidth = (float)(Screen.width / 1200.0);              //Gets the screen width and converts to a float
-        float screenHeight = (float)(Screen.height / 800.0);             //Gets the screen height and converts to a float
+        float widthRatio = (float)(Screen.width / 1200.0);              //Screen width against the 1200 of the layout
+        float heightRatio = (float)(Screen.height / 800.0);             //Screen height against the 800 of the layout
         // Button text is 60 at 800 pixels high; the title label is twice that.
-        int fontSize = (int)(60 * screenHeight);
+        int fontSize = (int)(60 * heightRatio);
         GOSkin.button.fontSize = fontSize;
         GOSkin.label.fontSize = fontSize * 2;
 
         if(PlayerDie)       // If player dies show text and buttons
         {
             // Retry back main menu buttons and game over text
-            GUI.Label(new Rect(170 * screenWidth, 160 * screenHeight, 1100 * screenWidth, 210 * screenHeight), "Game Over");
+            GUI.Label(new Rect(170 * widthRatio, 160 * heightRatio, 1100 * widthRatio, 210 * heightRatio), "Game Over");
 
-            if (GUI.Button(new Rect(290 * screenWidth, 350 * screenHeight, 300 * screenWidth, 150 * screenHeight), "Retry"))
+            if (GUI.Button(new Rect(290 * widthRatio, 350 * heightRatio, 300 * widthRatio, 150 * heightRatio), "Retry"))
             {
                 // Reloading runs Start again, which resets the static PlayerDie and timeScale.
                 Application.LoadLevel("Level01");       // Level 01 reload
             }
 
-            if (GUI.Button(new Rect(610 * screenWidth, 350 * screenHeight, 300 * screenWidth, 150 * screenHeight), "Menu"))
+            if (GUI.Button(new Rect(610 * widthRatio, 350 * heightRatio, 300 * widthRatio, 150 * heightRatio), "Menu"))
             {
                 Application.LoadLevel("00.MainTitle");      // Back to main menu title
             }
