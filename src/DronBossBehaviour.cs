@@ -73,8 +73,8 @@ public class DronBossBehaviour : MonoBehaviour {
 	
 	// Layers 17 and 18, and 18 and 19, never collide from here on. This is a global physics
 	// setting, not a per-object one.
-	UnityEngine.Physics.IgnoreLayerCollision(17, 18);
-	UnityEngine.Physics.IgnoreLayerCollision(18, 19);
+	Physics.IgnoreLayerCollision(17, 18);
+	Physics.IgnoreLayerCollision(18, 19);
 		
 		ExplosionSnd = GameObject.Find("ExplosionSound").GetComponent<AudioSource>();
 		

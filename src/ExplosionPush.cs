@@ -7,9 +7,9 @@ public class ExplosionPush : MonoBehaviour {
 	{
 		Vector3 explosionPos = transform.position;			// Get position of explosion
 		// Runs once on spawn. Bodies inside 20 units are candidates, each filtered by tag.
-		Collider[] os = Physics.OverlapSphere(explosionPos, 20f);	// sphere of 20f radius arround explosion
+		Collider[] colliders = Physics.OverlapSphere(explosionPos, 20f);	// sphere of 20f radius arround explosion
 
-		foreach (Collider col in os)
+		foreach (Collider col in colliders)
 		{
 			if (col.rigidbody)						// if critter has rigidbody
 			{
