@@ -14,7 +14,7 @@ public class Enemigos : MonoBehaviour
 
 	private float Range;								// Range to player
 	private float distanceToObstacle;
-	private RaycastHit obstaclePosition;				// Distance to ground obstacle
+	private RaycastHit obstacleHit;						// Ground met on the way to the player
 
 	private float EnemJumpStreght;						// How hard he can jump
 	public float EnemJumpStreght1;						// How hard he can jump for different cases
@@ -70,8 +70,8 @@ public class Enemigos : MonoBehaviour
 
 		// Ray from the enemy to the player against the Ground layer; a hit means ground lies
 		// between them, and its distance decides the wall jump below.
-		obstacle = Physics.Linecast(transform.position, target.position, out obstaclePosition, 1 << LayerMask.NameToLayer("Ground"));
-		distanceToObstacle = obstaclePosition.distance;
+		obstacle = Physics.Linecast(transform.position, target.position, out obstacleHit, 1 << LayerMask.NameToLayer("Ground"));
+		distanceToObstacle = obstacleHit.distance;
 
 		// Vector2.Distance ignores z. This range drives both chasing (over 1 and up to 45) and
 		// despawning (over 45).
@@ -150,7 +150,7 @@ public class Enemigos : MonoBehaviour
 		if (obstacle == true)
 		{
 			// Only steep faces count as walls (|normal.x| at least 0.7), and only within 4 units.
-			if (obstaclePosition.normal.x <= -0.7f || obstaclePosition.normal.x >= 0.7f)
+			if (obstacleHit.normal.x <= -0.7f || obstacleHit.normal.x >= 0.7f)
 			{
 				if (grounded == true && distanceToObstacle <= 4)
 				{
